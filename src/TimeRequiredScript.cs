@@ -43,6 +43,7 @@ public class TimeRequiredScript : MonoBehaviour {
 			levelfailedtext.SetActive (true);
 					AudioListener.pause = true;
 					Player1.mass = 50000;
+			StartCoroutine (waitTime ());
 		}
 	}
 
