@@ -7,10 +7,12 @@ GameObject Make(string tag = "Untagged") => new GameObject { tag = tag };
 void Hit(GameObject at, GameObject other) => at.SendMessage("OnCollisionEnter", new Collision(other));
 void Say(string line) => System.Console.WriteLine("== " + line);
 var scene = SceneManager.GetActiveScene;
+
 Make().AddComponent<PlayButton>().PlayClicked();
 Say($"Play: build index {scene().buildIndex}");
 Make().AddComponent<LevelSelector>().SelectThirdLevel();
 Say($"Level chosen: {scene().name}");
+
 SceneManager.LoadScene("thirdv2");
 Camera.main = Make().AddComponent<Camera>();
 var player = Make("Player");
@@ -22,6 +24,7 @@ var horns = Make("Horns");
 var attackHorns = horns.AddComponent<AttackHorns>();
 attackHorns.bull = player;
 attackHorns.mukka = horns.AddComponent<AudioSource>();
+
 var matador = Make();
 matador.AddComponent<Rigidbody>();
 matador.AddComponent<SWS.splineMove>();
@@ -29,6 +32,7 @@ matador.AddComponent<Animator>();
 matador.AddComponent<MatadorMout>().bull = player;
 for (int i = 0; i < 4; i++)
 	Make().transform.SetParent(matador.transform);
+
 var enemy = Make("Enemy");
 enemy.AddComponent<Animator>().behaviours["attack"] = new EnemyBullBehavior { behaviourEnemyState = AnimationStates.attack };
 enemy.AddComponent<Rigidbody>();
@@ -45,6 +49,7 @@ var hornAttack = enemyHorns.AddComponent<EnemyBullHornAttack>();
 hornAttack.bull = enemy;
 hornAttack.mukka = enemyHorns.AddComponent<AudioSource>();
 enemyBull.AttackEnabler = enemyHorns;
+
 var timer = Make().AddComponent<Text>();
 timer.gameObject.AddComponent<TimerScript>();
 var level = Make().AddComponent<TimeRequiredScript>();
@@ -56,6 +61,7 @@ var exitGui = Make();
 Make().AddComponent<ExitMenuOut>().exitGui = exitGui;
 foreach (var hidden in new[] { exitGui, level.levelfailedtext, follow.enemyDust })
 	hidden.SetActive(false);
+
 Engine.Frame(1);
 Engine.Frame(1);
 Say($"{timer.text}, {level.timerLabel.text}; enemy dust {follow.enemyDust.activeSelf}");
