@@ -60,9 +60,9 @@ public class EnemyBull : MonoBehaviour {
 
 		if (other.gameObject.tag == "Player" && enemyBullstate != AnimationStates.die) {
 
-			// Runs every contact step, each call adding another repeating playAttack; CancelInvoke
-			// below clears them all.
-			InvokeRepeating ("playAttack", 1f, 1f);
+			// Started once while the contact lasts; CancelInvoke below stops it when the bull dies.
+			if (!IsInvoking ("playAttack"))
+				InvokeRepeating ("playAttack", 1f, 1f);
 
 			Debug.Log ("waaaaaaaaaaaaa");
 

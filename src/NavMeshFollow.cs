@@ -11,11 +11,10 @@ public class NavMeshFollow : MonoBehaviour {
 
     public Transform target;
 	void Start () {
-        // Components are cached only in the two scenes named here. In any other scene, nav, anim
-        // and bullDeadCheck stay unassigned.
+        // Update reads bullDeadCheck in every scene; nav and anim are cached only in the two named here.
+        bullDeadCheck = GetComponent<EnemyBull>();
         if (SceneManager.GetActiveScene().name == "fifthv3" || SceneManager.GetActiveScene().name == "thirdv2") 
         {
-         bullDeadCheck = GetComponent<EnemyBull>();
          nav = GetComponent<NavMeshAgent>();
          anim = GetComponent<Animator>();
         

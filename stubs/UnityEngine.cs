@@ -88,6 +88,8 @@ namespace UnityEngine {
 			});
 		}
 
+		public bool IsInvoking (string methodName) => Engine.timers.Exists (t => t.owner == this && t.name == methodName);
+
 		public void CancelInvoke (string methodName) => Engine.timers.RemoveAll (t => t.owner == this && t.name == methodName);
 
 		// Runs to the first yield now, as Unity does; a WaitForSeconds holds the next step back.

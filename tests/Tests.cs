@@ -176,9 +176,15 @@ public class ScriptTests {
 		Hit (enemy, "OnCollisionEnter", bull.gameObject);
 		Assert.Equal (100, BullMovement.cur_health);
 		Hit (enemy, "OnCollisionStay", bull.gameObject);
-		Engine.Frame (1);
+		Engine.Frame (0.5f);
+		Hit (enemy, "OnCollisionStay", bull.gameObject);
+		Engine.Frame (0.5f);
+		Hit (enemy, "OnCollisionEnter", bull.gameObject);
+		enemy.enemyBullstate = AnimationStates.idle;
+		Engine.Frame (0.5f);
 		Hit (enemy, "OnCollisionEnter", bull.gameObject);
 		Assert.Equal (0.98f, bull.GetComponent<BullMovement> ().bar.transform.localScale.x);
+		Engine.Frame (0.5f);
 		BullMovement.cur_health = 1;
 		Hit (enemy, "OnCollisionEnter", bull.gameObject);
 		Assert.True (BullMovement.die && bull.GetBool ("isDead"));
@@ -209,6 +215,11 @@ public class ScriptTests {
 		Assert.Equal (4, enemy.GetComponent<NavMeshAgent> ().destination.z);
 		Assert.True (follow.enemyDust.activeSelf && enemy.GetComponent<Animator> ().GetFloat ("walking") == 1);
 		enemy.enemyBullDead = true;
+		Engine.Frame (1);
+		Assert.False (follow.enemyDust.activeSelf);
+		SceneManager.LoadScene ("first");
+		follow.enemyDust.SetActive (true);
+		enemy.gameObject.AddComponent<NavMeshFollow> ().enemyDust = follow.enemyDust;
 		Engine.Frame (1);
 		Assert.False (follow.enemyDust.activeSelf);
 	}
