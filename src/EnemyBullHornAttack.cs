@@ -3,14 +3,14 @@ using UnityEngine;
 public class EnemyBullHornAttack : MonoBehaviour {
 
 	public AudioSource mukka;
-	private EnemyBull mov;
+	private EnemyBull enemyBull;
 	public GameObject bull;              
 	private Animator anim;
 	private AnimationStates states;
 	// Use this for initialization
 	void Start () {
 		anim = bull.GetComponent<Animator> ();
-		mov = anim.gameObject.GetComponent<EnemyBull> ();
+		enemyBull = anim.gameObject.GetComponent<EnemyBull> ();
 	}
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class EnemyBullHornAttack : MonoBehaviour {
 
 		// Copied each frame, so OnCollisionEnter sees the state from the latest Update, not the
 		// current animator state.
-		states = mov.enemyBullstate;
+		states = enemyBull.enemyBullstate;
 		Debug.Log (states);
 	}
 
