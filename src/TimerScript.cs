@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class TimerScript : MonoBehaviour {
 
 	public float timer = 100.0f;
-	private int tmp;
 
 
 
@@ -25,8 +24,7 @@ public class TimerScript : MonoBehaviour {
 		}
 		// The cast truncates toward zero, so 42.9 shows as 42. The last, slightly negative value
 		// shows as 0.
-		tmp = (int)timer;
-		timerText.text = "Time Remaining: " + tmp.ToString();
+		timerText.text = "Time Remaining: " + ((int)timer).ToString();
 		timerText.color = Color.red;
 	}
 }
