@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class EnemyBull : MonoBehaviour {
-	private float calculate_health;
 
 	public float curr_health = 100;
 
@@ -73,8 +72,7 @@ public class EnemyBull : MonoBehaviour {
 			// Drops 1 per physics step of horn contact during the mount's attack state, not once
 			// per hit.
 			curr_health--;
-			calculate_health = curr_health / maxHealth;
-			SetHealthBar (calculate_health);
+			SetHealthBar (curr_health / maxHealth);
 				Debug.Log ("seeng waj gya");
 			
 			// Strictly below zero: from 100 the bull dies at -1, the 101st step.
