@@ -69,7 +69,7 @@ public class EnemyBull : MonoBehaviour {
 
 			
 		if (other.gameObject.tag == "Horns" && moutState == AnimationStates.attack) {
-			// Drops 1 per physics step of horn contact during the mount's attack state, not once
+			// Drops 1 per physics step of horn contact during the player's attack state, not once
 			// per hit.
 			curr_health--;
 			SetHealthBar (curr_health / maxHealth);
